@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Xml;
 using MediaPortal.Configuration;
 using System.IO;
-using aMPedConfig.Panels.LayoutPanel;
+using static aMPedConfig.Panels.LayoutPanel;
 using aMPedConfig.Utils;
 
 namespace aMPedConfig.MenuEditor

@@ -585,7 +585,7 @@ namespace aMPedConfig.Panels
             string skinMediaPath = Path.Combine(Config.GetSubFolder(Config.Dir.Skin, Program.skinName), "Media");
             string previewPath = Path.Combine(skinMediaPath, bhLayout + ".png.");
 
-            using (Settings settings = new Settings(Config.GetFile(Config.Dir.Skin, Program.skinName, "Defaults.xml")))
+            using (MediaPortal.Profile.Settings settings = new MediaPortal.Profile.Settings(Config.GetFile(Config.Dir.Skin, Program.skinName, "Defaults.xml")))
             {
                 // Previews are looked up in Defaults.xml under section "previews". The key is the
                 // layout version in invariant one-decimal form, so version 2 becomes "2.0". When
