@@ -213,6 +213,8 @@ namespace aMPedConfig
                 if (!String.IsNullOrEmpty(selThemeListsPath) && Directory.Exists(selThemeListsPath))
                     Utils.Utils.CopyFiles(selThemeListsPath, skinPath, progressBar1);
 
+                ApplyMovPicsLayout();
+
                 if (sett.legacy && Directory.Exists(legacyPath))
                     Utils.Utils.CopyFiles(legacyPath, skinPath, progressBar1);
             }

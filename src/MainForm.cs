@@ -706,16 +706,16 @@ namespace aMPedConfig
 				af.ShowDialog();
 
 				// restore default myhome.xml files
-				string defPath = Path.Combine(skinPath, "defmyhome.xml");
+				string defPath = Path.Combine(skinPath, "defmyHome.xml");
 				if (File.Exists(defPath))
 				{
-					File.Copy(defPath, Path.Combine(skinPath, "myhome.xml"), true);
+					File.Copy(defPath, Path.Combine(skinPath, "myHome.xml"), true);
 				}
 
-				defPath = Path.Combine(skinPath, "defmyhomeplugins.xml");
+				defPath = Path.Combine(skinPath, "defmyHomePlugIns.xml");
 				if (File.Exists(defPath))
 				{
-					File.Copy(defPath, Path.Combine(skinPath, "myhomeplugins.xml"), true);
+					File.Copy(defPath, Path.Combine(skinPath, "myHomePlugIns.xml"), true);
 				}
 
 				SaveSettings(false, string.Empty);

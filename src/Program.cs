@@ -9,6 +9,7 @@ using MediaPortal.Profile;
 using MediaPortal.GUI.Library;
 using System.Security.AccessControl;
 using System.Security.Principal;
+using System.Runtime.InteropServices;
 using aMPedConfig.Utils;
 
 namespace aMPedConfig
@@ -187,9 +188,15 @@ namespace aMPedConfig
             sForm.Close();
         }
 
+        private const int W_OK = 2;
+
+        [DllImport("libc", SetLastError = true)]
+        private static extern int access(string path, int mode);
+
         /// <summary>
         /// True only if an Allow rule granting at least Modify on the skin folder names the user or
-        /// one of the user's groups. Deny rules are not weighed.
+        /// one of the user's groups. Deny rules are not weighed. On Unix, true when the system lets
+        /// the user write to the skin folder.
         /// </summary>
         private static bool CheckPermissions()
         {
@@ -204,20 +211,29 @@ namespace aMPedConfig
             System.Windows.Forms.MessageBox.Show(string.Format("{0} skin folder does not exist. Please reinstall {0}.", skinName), "Error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
             return false;
           }
-          DirectorySecurity dSecurity = dInfo.GetAccessControl();
-          // Rules are read as SIDs, inherited ones included, so they compare directly with
-          // identity.User and IsInRole.
-          AuthorizationRuleCollection rules = dSecurity.GetAccessRules(true, true, typeof(SecurityIdentifier));
-          foreach (AuthorizationRule rule in rules)
+          // Mono has no Windows access rules; on Unix the system is asked whether the user may
+          // write to the folder.
+          if (Environment.OSVersion.Platform == PlatformID.Unix)
           {
-            FileSystemAccessRule fsar = (FileSystemAccessRule)rule;
-            if (identity.User.Equals(fsar.IdentityReference) || principal.IsInRole((SecurityIdentifier)fsar.IdentityReference))
+            permissionsOk = access(dInfo.FullName, W_OK) == 0;
+          }
+          else
+          {
+            DirectorySecurity dSecurity = dInfo.GetAccessControl();
+            // Rules are read as SIDs, inherited ones included, so they compare directly with
+            // identity.User and IsInRole.
+            AuthorizationRuleCollection rules = dSecurity.GetAccessRules(true, true, typeof(SecurityIdentifier));
+            foreach (AuthorizationRule rule in rules)
             {
-              // All Modify bits must be set; a rule with only some of them does not count.
-              if ((fsar.AccessControlType == AccessControlType.Allow) && ((fsar.FileSystemRights & FileSystemRights.Modify) == FileSystemRights.Modify))
+              FileSystemAccessRule fsar = (FileSystemAccessRule)rule;
+              if (identity.User.Equals(fsar.IdentityReference) || principal.IsInRole((SecurityIdentifier)fsar.IdentityReference))
               {
-                permissionsOk = true;
-                break;
+                // All Modify bits must be set; a rule with only some of them does not count.
+                if ((fsar.AccessControlType == AccessControlType.Allow) && ((fsar.FileSystemRights & FileSystemRights.Modify) == FileSystemRights.Modify))
+                {
+                  permissionsOk = true;
+                  break;
+                }
               }
             }
           }

@@ -250,9 +250,9 @@ namespace aMPedConfig.Panels
             {
                 if ((File.GetAttributes(dir) & FileAttributes.Hidden) != FileAttributes.Hidden)
                 {
-                    // The name is the text after the last backslash; for example,
-                    // "C:\Skin\Fonts\Big" gives "Big".
-                    string name = dir.Substring(dir.LastIndexOf('\\') + 1);
+                    // The name is the last path segment; for example, "C:\Skin\Fonts\Big"
+                    // gives "Big".
+                    string name = Path.GetFileName(dir);
 
                     if (name == MainForm.defaultSettings.fontSize)
                     {
@@ -349,7 +349,7 @@ namespace aMPedConfig.Panels
             {
                 if ((File.GetAttributes(dir) & FileAttributes.Hidden) != FileAttributes.Hidden)
                 {
-                    string name = dir.Substring(dir.LastIndexOf('\\') + 1);
+                    string name = Path.GetFileName(dir);
 
                     if (name == MainForm.defaultSettings.screenSize)
                     {
@@ -423,7 +423,7 @@ namespace aMPedConfig.Panels
             {
                 if ((File.GetAttributes(dir) & FileAttributes.Hidden) != FileAttributes.Hidden)
                 {
-                    string name = dir.Substring(dir.LastIndexOf('\\') + 1);
+                    string name = Path.GetFileName(dir);
 
                     if (name == MainForm.defaultSettings.videoSharesLayout)
                     {
@@ -472,7 +472,7 @@ namespace aMPedConfig.Panels
             {
                 if ((File.GetAttributes(dir) & FileAttributes.Hidden) != FileAttributes.Hidden)
                 {
-                    string name = dir.Substring(dir.LastIndexOf('\\') + 1);
+                    string name = Path.GetFileName(dir);
 
                     if (name == MainForm.defaultSettings.TVGuideLayout)
                     {
@@ -528,7 +528,7 @@ namespace aMPedConfig.Panels
             {
                 if ((File.GetAttributes(dir) & FileAttributes.Hidden) != FileAttributes.Hidden)
                 {
-                    string name = dir.Substring(dir.LastIndexOf('\\') + 1);
+                    string name = Path.GetFileName(dir);
 
                     if (name == MainForm.defaultSettings.BasicHomeLayout)
                     {
@@ -828,7 +828,7 @@ namespace aMPedConfig.Panels
             {
                 if ((File.GetAttributes(dir) & FileAttributes.Hidden) != FileAttributes.Hidden)
                 {
-                    string name = dir.Substring(dir.LastIndexOf('\\') + 1);
+                    string name = Path.GetFileName(dir);
 
                     if (name == MainForm.defaultSettings.listsLayout)
                     {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using Xunit;
 
@@ -30,7 +31,8 @@ namespace aMPedConfig.Tests
       BaseFolder = Path.Combine(Path.GetTempPath(), "aMPedTests", Guid.NewGuid().ToString("N"));
       CopyFolder(Path.Combine(output, "language"), Path.Combine(BaseFolder, "language"));
       File.Copy(Path.Combine(output, "MediaPortal.xml"), Path.Combine(BaseFolder, "MediaPortal.xml"));
-      SkinName = "aMPedTest" + Interlocked.Increment(ref count) + DateTime.Now.Ticks;
+      // Lower case, since the program lower-cases "/skin=NAME".
+      SkinName = "ampedtest" + Interlocked.Increment(ref count) + DateTime.Now.Ticks;
       SkinPath = Path.Combine(BaseFolder, "skin", SkinName);
       CopyFolder(Path.Combine(output, "skin", Program.mainName), SkinPath);
       Environment.SetEnvironmentVariable(MediaPortal.Configuration.Config.BaseVariable, BaseFolder);
@@ -47,6 +49,14 @@ namespace aMPedConfig.Tests
         File.Copy(file, Path.Combine(dest, Path.GetFileName(file)));
       foreach (string folder in Directory.GetDirectories(source))
         CopyFolder(folder, Path.Combine(dest, Path.GetFileName(folder)));
+    }
+
+    /// <summary>
+    /// A private field of one of the program's forms, such as MainForm's layoutPanel.
+    /// </summary>
+    public static T Field<T>(object owner, string name)
+    {
+      return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
     }
 
     public void Dispose()
