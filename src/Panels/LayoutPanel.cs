@@ -651,8 +651,7 @@ namespace aMPedConfig.Panels
                     string appDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Program.mainName + "\\BasicHome");
                     if (item.Version == 2.0)
                     {
-                        BHomeClassicEditorForm BHomeEditor = new BHomeClassicEditorForm(bHomeLayoutPath, item.ToString(), item.Reserved, theme);
-                        BHomeEditor.Save(item.ToString(), true);
+                        RecreateClassicLayout(item, theme);
                     }
                     else
                     {
@@ -661,6 +660,13 @@ namespace aMPedConfig.Panels
                     }
                 }
             }
+        }
+
+        // The classic editor needs WPF. Kept apart so that RecreateBHLayouts runs without it.
+        private void RecreateClassicLayout(BasicHomeLayout item, string theme)
+        {
+            BHomeClassicEditorForm BHomeEditor = new BHomeClassicEditorForm(bHomeLayoutPath, item.ToString(), item.Reserved, theme);
+            BHomeEditor.Save(item.ToString(), true);
         }
 
 
@@ -734,37 +740,7 @@ namespace aMPedConfig.Panels
             // theme.
             if (item.Version == 2.0)
             {
-                BHomeClassicEditorForm BHomeEditor = new BHomeClassicEditorForm(bHomeLayoutPath, CurrentBHomeLayout, item.Reserved, theme);
-
-                if (BHomeEditor.ShowDialog() == DialogResult.OK)
-                {
-                    // NewLayout can name a different folder than the edited one. Its ProgramData
-                    // copy is emptied of files and refilled from the layout folder, so it mirrors
-                    // the last saved state. Subfolders are not cleared.
-                    string itemPath = Path.Combine(appDataPath, BHomeEditor.NewLayout);
-                    if (!Directory.Exists(itemPath))
-                    {
-                        Directory.CreateDirectory(itemPath);
-                    }
-
-                    foreach (string file in Directory.GetFiles(itemPath))
-                    {
-                        File.Delete(file);
-                    }
-
-                    Utils.Utils.CopyFiles(Path.Combine(bHomeLayoutPath, BHomeEditor.NewLayout), itemPath, null);
-
-                    // Refilling rebuilds every item, so the saved layout's version and reserved
-                    // flag are read again before it is selected.
-                    basichomeComboBox.Items.Clear();
-                    FillBHomeLayoutComboBox(bHomeLayoutPath);
-                    // Select added item
-                    SelectBHomeLayout(BHomeEditor.NewLayout);
-                    if (BHomeEditor != null)
-                    {
-                        BHomeEditor.Dispose();
-                    }
-                }
+                EditClassicLayout(item, theme, appDataPath);
             }
             else
             {
@@ -797,6 +773,42 @@ namespace aMPedConfig.Panels
             }
             bHomeEditButton.Enabled = true;
             Cursor = Cursors.Arrow;
+        }
+
+        // The classic editor needs WPF. Kept apart so that bHomeEditButton_Click runs without it.
+        private void EditClassicLayout(BasicHomeLayout item, string theme, string appDataPath)
+        {
+            BHomeClassicEditorForm BHomeEditor = new BHomeClassicEditorForm(bHomeLayoutPath, CurrentBHomeLayout, item.Reserved, theme);
+
+            if (BHomeEditor.ShowDialog() == DialogResult.OK)
+            {
+                // NewLayout can name a different folder than the edited one. Its ProgramData
+                // copy is emptied of files and refilled from the layout folder, so it mirrors
+                // the last saved state. Subfolders are not cleared.
+                string itemPath = Path.Combine(appDataPath, BHomeEditor.NewLayout);
+                if (!Directory.Exists(itemPath))
+                {
+                    Directory.CreateDirectory(itemPath);
+                }
+
+                foreach (string file in Directory.GetFiles(itemPath))
+                {
+                    File.Delete(file);
+                }
+
+                Utils.Utils.CopyFiles(Path.Combine(bHomeLayoutPath, BHomeEditor.NewLayout), itemPath, null);
+
+                // Refilling rebuilds every item, so the saved layout's version and reserved
+                // flag are read again before it is selected.
+                basichomeComboBox.Items.Clear();
+                FillBHomeLayoutComboBox(bHomeLayoutPath);
+                // Select added item
+                SelectBHomeLayout(BHomeEditor.NewLayout);
+                if (BHomeEditor != null)
+                {
+                    BHomeEditor.Dispose();
+                }
+            }
         }
 
         #endregion
