@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
@@ -18,7 +19,7 @@ namespace aMPedConfig.Utils
     public static Process PriorProcess()
     {
       Process current = Process.GetCurrentProcess();
-      foreach (Process process in Process.GetProcessesByName(current.ProcessName))
+      foreach (Process process in ProcessesNamed(NameOf(current)))
       {
         if (process.Id != current.Id)
           return process;
@@ -31,7 +32,46 @@ namespace aMPedConfig.Utils
     /// </summary>
     public static bool MPRunning()
     {
-      return Process.GetProcessesByName("MediaPortal").Length > 0;
+      return ProcessesNamed("MediaPortal").Count > 0;
+    }
+
+    private static List<Process> ProcessesNamed(string name)
+    {
+      List<Process> found = new List<Process>();
+      foreach (Process process in Process.GetProcesses())
+      {
+        try
+        {
+          if (NameOf(process) == name)
+            found.Add(process);
+        }
+        catch (Exception)
+        {
+          // The process ended while it was looked at.
+        }
+      }
+      return found;
+    }
+
+    /// <summary>
+    /// The process's name. Mono names another Mono process after the runtime (mono-sgen), so on
+    /// Unix a program's name is taken from the assembly on its command line.
+    /// </summary>
+    private static string NameOf(Process process)
+    {
+      if (Environment.OSVersion.Platform == PlatformID.Unix)
+      {
+        string cmdline = "/proc/" + process.Id + "/cmdline";
+        if (File.Exists(cmdline))
+        {
+          foreach (string argument in File.ReadAllText(cmdline).Split('\0'))
+          {
+            if (argument.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+              return Path.GetFileNameWithoutExtension(argument);
+          }
+        }
+      }
+      return process.ProcessName;
     }
 
     /// <summary>

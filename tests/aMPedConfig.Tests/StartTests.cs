@@ -31,10 +31,11 @@ namespace aMPedConfig.Tests
 
     private static void StartIsRefusedWhile(SampleSkin skin, Process running, string runningName)
     {
+      Process second = null;
       try
       {
         WaitUntilRunning(runningName, running);
-        Process second = Start(skin, "aMPedConfig.exe", "/skin=" + skin.SkinName);
+        second = Start(skin, "aMPedConfig.exe", "/skin=" + skin.SkinName);
         Assert.True(second.WaitForExit(60000), "the start was not refused");
         Assert.Equal(0, second.ExitCode);
         Assert.False(running.HasExited);
@@ -42,6 +43,8 @@ namespace aMPedConfig.Tests
       finally
       {
         running.Kill();
+        if (second != null && !second.HasExited)
+          second.Kill();
       }
     }
 
@@ -87,18 +90,19 @@ namespace aMPedConfig.Tests
         {
           foreach (Form form in Application.OpenForms)
           {
-            message = string.Join(" ", Array.ConvertAll(form.Controls.Find("", true), c => c.Text));
+            message = form.Text;
             form.Close();
             break;
           }
         };
         timer.Start();
+        AppDomain.CurrentDomain.SetPrincipalPolicy(System.Security.Principal.PrincipalPolicy.WindowsPrincipal);
         MethodInfo check = typeof(Program).GetMethod("CheckPermissions", BindingFlags.Static | BindingFlags.NonPublic);
         bool result = (bool)check.Invoke(null, null);
         timer.Stop();
 
         Assert.False(result);
-        Assert.NotNull(message);
+        Assert.Equal("Error!", message);
       }
     }
   }
