@@ -66,7 +66,7 @@ namespace aMPedConfig.MenuEditor
 			
 			InitializeComponent();
 			
-			menuColor = Color.FromArgb(0x6495ED);
+			menuColor = Color.FromArgb(0xFF, Color.FromArgb(0x6495ED));
 			label2.ForeColor = menuColor;
 			label3.ForeColor = menuColor;
 
