@@ -18,8 +18,8 @@ namespace aMPedConfig.Utils
     public ShortPath(string path)
     {
       fullPath = path;
-      // With no backslash LastIndexOf gives -1, so the whole path is kept.
-      sPath = path.Substring(path.LastIndexOf('\\') + 1);
+      // Splits at '\' or '/' (Mono gives '/' paths); with neither the whole path is kept.
+      sPath = path.Substring(path.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
     }
 
     public override string ToString()
