@@ -54,24 +54,22 @@ namespace aMPedConfig.Utils
     }
 
     /// <summary>
-    /// The process's name. Mono names another Mono process after the runtime (mono-sgen), so on
-    /// Unix a program's name is taken from the assembly on its command line.
+    /// The process's name. Mono names another Mono process after the runtime (mono-sgen), so the
+    /// name of such a program is taken from the assembly on its command line.
     /// </summary>
     private static string NameOf(Process process)
     {
-      if (Environment.OSVersion.Platform == PlatformID.Unix)
+      string name = process.ProcessName;
+      string cmdline = "/proc/" + process.Id + "/cmdline";
+      if (name.StartsWith("mono") && File.Exists(cmdline))
       {
-        string cmdline = "/proc/" + process.Id + "/cmdline";
-        if (File.Exists(cmdline))
+        foreach (string argument in File.ReadAllText(cmdline).Split('\0'))
         {
-          foreach (string argument in File.ReadAllText(cmdline).Split('\0'))
-          {
-            if (argument.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
-              return Path.GetFileNameWithoutExtension(argument);
-          }
+          if (argument.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+            return Path.GetFileNameWithoutExtension(argument);
         }
       }
-      return process.ProcessName;
+      return name;
     }
 
     /// <summary>
