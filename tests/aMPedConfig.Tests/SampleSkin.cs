@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Security.Principal;
 using System.Threading;
 using Xunit;
 
@@ -38,6 +39,8 @@ namespace aMPedConfig.Tests
       Environment.SetEnvironmentVariable(MediaPortal.Configuration.Config.BaseVariable, BaseFolder);
       Program.skinName = SkinName;
       Program.useProfile = false;
+      // Program.Main makes the thread's principal a WindowsPrincipal, which CheckPermissions takes.
+      Thread.CurrentPrincipal = new WindowsPrincipal(WindowsIdentity.GetCurrent());
       DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Program.mainName);
       ConfigFile = Path.Combine(DataFolder, SkinName + "Config.xml");
     }

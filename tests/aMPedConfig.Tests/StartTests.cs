@@ -96,7 +96,6 @@ namespace aMPedConfig.Tests
           }
         };
         timer.Start();
-        AppDomain.CurrentDomain.SetPrincipalPolicy(System.Security.Principal.PrincipalPolicy.WindowsPrincipal);
         MethodInfo check = typeof(Program).GetMethod("CheckPermissions", BindingFlags.Static | BindingFlags.NonPublic);
         bool result = (bool)check.Invoke(null, null);
         timer.Stop();
