@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using aMPedConfig.MenuEditor;
@@ -17,7 +16,7 @@ namespace aMPedConfig.Tests
     private static void ChooseBackdrop(BackdropsPanel panel, HomeWindow wnd, BackDrop.BackDropType type, string value)
     {
       HomeEditor editor = panel.GetHomeEditor(wnd);
-      var item = (BHomeMenuItem)typeof(HomeEditor).GetField("rootItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
+      var item = SampleSkin.Field<BHomeMenuItem>(editor, "rootItem");
       item.BackDropType = type;
       item.BackDropValue = value;
     }
