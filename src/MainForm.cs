@@ -95,7 +95,7 @@ namespace aMPedConfig
           // share this folder stay hidden.
           if (file3.ToLower() == skinName.ToLower())
           {
-            string profileName = file2.Remove(file2.IndexOf(file3) - 1);
+            string profileName = file2.Remove(file2.LastIndexOf(file3) - 1);
             profilesComboBox.Items.Add(profileName);
           }
         }

@@ -70,8 +70,8 @@ namespace aMPedConfig
             {
               foreach (String arg in args)
               {
-                // Arguments are lower-cased first, so the skin and profile names taken from them
-                // are lower case too.
+                // Switches are matched lower-cased; the skin and profile names are taken from arg as
+                // typed, since file names may be case-sensitive.
                 string argument = arg.ToLower();             
                 if (argument == "/sel")
                   useSkinSelector = true;
@@ -82,13 +82,13 @@ namespace aMPedConfig
                   useCustomSkin = true;
                   // "/skin=" is 6 characters, so "/skin=mytheme" gives "mytheme"; an empty value
                   // is possible.
-                  skinName = argument.Substring(6);
+                  skinName = arg.Substring(6);
                 }
                 if (argument.StartsWith("/profile=")) 
                 { 
                     useProfile = true; 
                     // "/profile=" is 9 characters, so "/profile=night" gives "night".
-                    profile = argument.Substring(9); 
+                    profile = arg.Substring(9); 
                 }
               }
 

@@ -21,7 +21,7 @@ namespace aMPedConfig
                     skinListBox.Items.Add(Path.GetFileName(dir));
             }
 
-            // FindStringExact ignores case, as the /skin= name comes lower-cased.
+            // FindStringExact ignores case, so a /skin= name typed in another case is found too.
             skinListBox.SelectedIndex = Math.Max(skinListBox.FindStringExact(skinName), 0);
         }
 

@@ -3,6 +3,9 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Xml;
 using System.Windows.Forms;
 using aMPedConfig.MenuEditor;
 using aMPedConfig.Panels;
@@ -74,6 +77,29 @@ namespace aMPedConfig.Tests
           Assert.Equal(400, config.GetValueAsInt("general", "ListWidth" + layouts.CurrentListLayoutIndex, 0));
           Assert.Equal(500, config.GetValueAsInt("general", "ListWidthW" + layouts.CurrentListLayoutIndex, 0));
         }
+      }
+    }
+
+    [Fact]
+    public void ApplyAndRunMPWritesTheSkinIntoMediaPortalAndStartsIt()
+    {
+      using (SampleSkin skin = new SampleSkin())
+      {
+        string mediaPortal = Path.Combine(skin.BaseFolder, "MediaPortal.exe");
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MediaPortal.exe"), mediaPortal);
+        MainForm form = new MainForm(false);
+
+        typeof(MainForm).GetMethod("runButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        MediaPortal.Profile.Settings.SaveCache();
+
+        Process started = null;
+        for (int i = 0; i < 50 && started == null; i++, Thread.Sleep(200))
+          started = Process.GetProcesses().FirstOrDefault(p => File.Exists("/proc/" + p.Id + "/cmdline") && File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains(mediaPortal));
+        Assert.NotNull(started);
+        started.Kill();
+        XmlDocument settings = new XmlDocument();
+        settings.Load(Path.Combine(skin.BaseFolder, "MediaPortal.xml"));
+        Assert.Equal(skin.SkinName, settings.SelectSingleNode("//section[@name='skin']/entry[@name='name']").InnerText);
       }
     }
 

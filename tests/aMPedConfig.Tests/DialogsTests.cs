@@ -46,6 +46,16 @@ namespace aMPedConfig.Tests
         return this;
       }
 
+      /// <summary>
+      /// Answers a message box with the button of that text (Mono shows it as a form of its own).
+      /// </summary>
+      public Steps Answer(string button)
+      {
+        Type box = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+        steps.Enqueue(new KeyValuePair<Type, Action<Form>>(box, f => f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick()));
+        return this;
+      }
+
       private void Tick(object sender, EventArgs e)
       {
         if (error == null && DateTime.Now > end)
@@ -129,8 +139,75 @@ namespace aMPedConfig.Tests
         Invoke(mainForm, "saveProfilebutton_Click");
 
         steps.Done();
-        Assert.True(File.Exists(Path.Combine(skin.DataFolder, "Evening_" + skin.SkinName + "Config.xml")));
+        Assert.True(File.Exists(ProfileFile(skin, "Evening")));
         Assert.Equal("Evening", Find<ComboBox>(mainForm, "profilesComboBox").SelectedItem);
+      }
+    }
+
+    private static string ProfileFile(SampleSkin skin, string profile)
+    {
+      return Path.Combine(skin.DataFolder, profile + "_" + skin.SkinName + "Config.xml");
+    }
+
+    [Fact]
+    public void LoadProfile_BringsItsValuesBackIntoThePanels()
+    {
+      using (var skin = new SampleSkin())
+      {
+        var saved = new MainForm(false);
+        Find<LayoutPanel>(saved, "layoutPanel").SelectTVGuideLayout("15 Lines");
+        saved.SaveSettings(true, "Evening");
+        MediaPortal.Profile.Settings.SaveCache();
+        using (var mainForm = new MainForm(false))
+        using (var steps = new Steps().Answer("Yes").Answer("OK"))
+        {
+          var layoutPanel = Find<LayoutPanel>(mainForm, "layoutPanel");
+          Assert.Equal("10 Lines", layoutPanel.CurrentTVGuideLayout);
+          Find<ComboBox>(mainForm, "profilesComboBox").SelectedItem = "Evening";
+
+          Invoke(mainForm, "loadProfileButton_Click");
+
+          steps.Done();
+          Assert.Equal("15 Lines", layoutPanel.CurrentTVGuideLayout);
+        }
+      }
+    }
+
+    [Fact]
+    public void DeleteProfile_RemovesItsFileAndItsEntry()
+    {
+      using (var skin = new SampleSkin())
+      {
+        Directory.CreateDirectory(skin.DataFolder);
+        File.WriteAllText(ProfileFile(skin, "Evening"), "<profile />");
+        using (var mainForm = new MainForm(false))
+        using (var steps = new Steps().Answer("Yes"))
+        {
+          var profiles = Find<ComboBox>(mainForm, "profilesComboBox");
+          profiles.SelectedItem = "Evening";
+
+          Invoke(mainForm, "deleteProfileButton_Click");
+
+          steps.Done();
+          Assert.False(File.Exists(ProfileFile(skin, "Evening")));
+          Assert.Empty(profiles.Items);
+        }
+      }
+    }
+
+    [Fact]
+    public void ProfilesNamedWithTheSkinName_AreListedByTheirWholeName()
+    {
+      using (var skin = new SampleSkin())
+      {
+        Directory.CreateDirectory(skin.DataFolder);
+        File.WriteAllText(ProfileFile(skin, "My " + skin.SkinName), "<profile />");
+        File.WriteAllText(ProfileFile(skin, skin.SkinName), "<profile />");
+        using (var mainForm = new MainForm(false))
+        {
+          Assert.Equal(new[] { skin.SkinName, "My " + skin.SkinName },
+                       Find<ComboBox>(mainForm, "profilesComboBox").Items.Cast<string>().OrderBy(s => s));
+        }
       }
     }
 
@@ -149,7 +226,7 @@ namespace aMPedConfig.Tests
       using (var skin = new SampleSkin())
       {
         Directory.CreateDirectory(skin.DataFolder);
-        File.WriteAllText(Path.Combine(skin.DataFolder, "Evening_" + skin.SkinName + "Config.xml"), "<profile />");
+        File.WriteAllText(ProfileFile(skin, "Evening"), "<profile />");
         using (var form = new ProfileSaveForm(skin.DataFolder, "Evening"))
         {
           Assert.True(form.ProfileExists("Evening"));

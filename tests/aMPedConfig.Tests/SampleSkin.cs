@@ -32,8 +32,8 @@ namespace aMPedConfig.Tests
       BaseFolder = Path.Combine(Path.GetTempPath(), "aMPedTests", Guid.NewGuid().ToString("N"));
       CopyFolder(Path.Combine(output, "language"), Path.Combine(BaseFolder, "language"));
       File.Copy(Path.Combine(output, "MediaPortal.xml"), Path.Combine(BaseFolder, "MediaPortal.xml"));
-      // Lower case, since the program lower-cases "/skin=NAME".
-      SkinName = "ampedtest" + Interlocked.Increment(ref count) + DateTime.Now.Ticks;
+      // With capitals, since "/skin=NAME" takes the name as typed.
+      SkinName = "aMPedTest" + Interlocked.Increment(ref count) + DateTime.Now.Ticks;
       SkinPath = Path.Combine(BaseFolder, "skin", SkinName);
       CopyFolder(Path.Combine(output, "skin", Program.mainName), SkinPath);
       Environment.SetEnvironmentVariable(MediaPortal.Configuration.Config.BaseVariable, BaseFolder);

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using MediaPortal.Configuration;
+using aMPedConfig.Panels;
 using Xunit;
 
 namespace aMPedConfig.Tests
@@ -67,14 +68,20 @@ namespace aMPedConfig.Tests
     }
 
     [Fact]
-    public void ProfileStartPassesThePermissionCheckOnAWritableSkinFolder()
+    public void ProfileStartAppliesTheProfileNamedAsTyped()
     {
       using (SampleSkin skin = new SampleSkin())
       {
-        Process start = Start(skin, "aMPedConfig.exe", "/skin=" + skin.SkinName + " /profile=none");
+        MainForm form = new MainForm(false);
+        SampleSkin.Field<LayoutPanel>(form, "layoutPanel").SelectTVGuideLayout("15 Lines");
+        form.SaveSettings(true, "Evening");
+        MediaPortal.Profile.Settings.SaveCache();
+
+        Process start = Start(skin, "aMPedConfig.exe", "/skin=" + skin.SkinName + " /profile=Evening");
         Assert.True(start.WaitForExit(60000));
         Assert.Equal(0, start.ExitCode);
-        Assert.True(File.Exists(skin.ConfigFile));
+        Assert.Equal(File.ReadAllText(Path.Combine(skin.SkinPath, "Layouts", "TV Guide", "15 Lines", "mytvguide.xml")),
+                     File.ReadAllText(Path.Combine(skin.SkinPath, "mytvguide.xml")));
       }
     }
 
