@@ -68,6 +68,7 @@ namespace aMPedConfig
         private void InitializeBackgroundWorker()
         {
             backgroundWorker1 = new BackgroundWorker();
+            backgroundWorker1.WorkerSupportsCancellation = true;
             backgroundWorker1.DoWork +=
                 new DoWorkEventHandler(backgroundWorker1_DoWork);
             backgroundWorker1.RunWorkerCompleted +=
@@ -79,7 +80,7 @@ namespace aMPedConfig
             RunWorkerCompletedEventArgs e)
         {
             // Fills the bar whatever the outcome, then closes the form.
-            progressBar1.Value = totalSteps;
+            progressBar1.Value = progressBar1.Maximum;
 
             Close();
         }
@@ -103,7 +104,7 @@ namespace aMPedConfig
         /// </summary>
         private bool Apply()
         {
-            label1.Text = "Please wait...";
+            Invoke(new MethodInvoker(() => label1.Text = "Please wait..."));
 
             string selThemeMediaPath = "";
             string selThemeFontPath = "";
@@ -187,11 +188,15 @@ namespace aMPedConfig
 
             // The maximum is the sum of all counted folders. For example, folders holding 10, 5
             // and 2 files give 17.
-            progressBar1.Maximum = totalSteps;
-            label1.Text = "Applying settings...";
+            Invoke(new MethodInvoker(() => progressBar1.Maximum = totalSteps));
+            Invoke(new MethodInvoker(() => label1.Text = "Applying settings..."));
 
             try
             {
+                // The theme's media replace the skin's own in its Media folder.
+                if (selThemeMediaPath != "" && Directory.Exists(selThemeMediaPath))
+                    Utils.Utils.CopyFiles(selThemeMediaPath, Path.Combine(skinPath, "Media"), progressBar1);
+
                 if (selThemeTVGuideLPath != "" && Directory.Exists(selThemeTVGuideLPath))
                     Utils.Utils.CopyFiles(selThemeTVGuideLPath, skinPath, progressBar1);
 
@@ -228,7 +233,7 @@ namespace aMPedConfig
 
             if (cleanCache)
             {
-                label1.Text = "Cleaning cache...";
+                Invoke(new MethodInvoker(() => label1.Text = "Cleaning cache..."));
                 try
                 {
                     // Deletes the skin's whole cache folder recursively. A missing folder is not
@@ -246,7 +251,7 @@ namespace aMPedConfig
 
             if (cleanFontCache)
             {
-                label1.Text = "Cleaning cache...";
+                Invoke(new MethodInvoker(() => label1.Text = "Cleaning cache..."));
                 try
                 {
                     // This is the fonts folder inside the skin's cache folder. If the full cache

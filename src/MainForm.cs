@@ -207,7 +207,7 @@ namespace aMPedConfig
         }
       }
 
-      // If the data folder cannot be created, the application is asked to exit after the message.
+      // If the data folder cannot be created, the application exits after the message.
       if (!Directory.Exists(aMPedData))
       {
         try
@@ -219,7 +219,7 @@ namespace aMPedConfig
           System.Windows.Forms.MessageBox.Show(
             "Could not create directory " + aMPedData + ".\nTry running the program as administrator.\nError message: " + ex.Message, "Error!",
             MessageBoxButtons.OK, MessageBoxIcon.Hand);
-          Application.Exit();
+          Environment.Exit(-1);
         }
       }
 
@@ -239,7 +239,7 @@ namespace aMPedConfig
         // The backdrop layout goes straight to the panel rather than into currentSettings.
         backdropsPanel.CurrentBDropLayout = xmlreader.GetValueAsInt("general", "BackDropLayout", defaultSettings.BDrop);
 
-        currentSettings.listsLayout = xmlreader.GetValueAsString("general", "listslayout", "Fanart");
+        currentSettings.listsLayout = xmlreader.GetValueAsString("general", "listslayout", defaultSettings.listsLayout);
 
         // The single "ListWidth"/"ListWidthW" keys are the older format. They only serve as
         // fallbacks for the per-index keys. An old file holding ListWidth=400 and no ListWidth0
@@ -383,6 +383,7 @@ namespace aMPedConfig
         a.StartPosition = FormStartPosition.CenterParent;
 			}
 			a.ShowDialog();
+			a.Dispose();
 		}
 
 		private bool GetFilmsFanartStatus()
@@ -535,6 +536,8 @@ namespace aMPedConfig
         // this skin.
         xmlwriter.SetValue("skin", "name", skinName);
       }
+      // MediaPortal reads its settings from disk, so the cache is flushed before it starts.
+      MediaPortal.Profile.Settings.SaveCache();
 
 			string folder = Config.GetFolder(Config.Dir.Base);
 			Process.Start(Path.Combine(folder, "MediaPortal.exe"));
@@ -685,8 +688,8 @@ namespace aMPedConfig
 		{
 			try
 			{
-				// set default theme to aMPed before applying actions
-        themePanel.SelectTheme(Program.mainName);
+				// set the default theme before applying actions
+        themePanel.SelectTheme(defaultSettings.theme);
 				layoutPanel.SelectVideoLayout(defaultSettings.videoSharesLayout);
 				layoutPanel.SelectScreenSize(defaultSettings.screenSize);
 				layoutPanel.SelectFontSize(defaultSettings.fontSize);
@@ -704,6 +707,7 @@ namespace aMPedConfig
 				// and SaveSettings runs last so the stored config matches the restored panels.
 				ActionForm af = new ActionForm(defaultSettings);
 				af.ShowDialog();
+				af.Dispose();
 
 				// restore default myhome.xml files
 				string defPath = Path.Combine(skinPath, "defmyHome.xml");

@@ -170,12 +170,12 @@ namespace aMPedConfig
 
             // Runs when the selector hides: takes the chosen skin and opens the editor on it.
             skinName = sForm.SkinName;
-            // Application.Exit does not return here, so the editor is still created after a failed
-            // check.
+            // After a failed check the application exits without the editor.
             if (!CheckPermissions())
             {
                 // Exit
                 Application.Exit();
+                return;
             }
             MainForm mForm = new MainForm(false);
             mForm.FormClosed += new FormClosedEventHandler(mForm_FormClosed);

@@ -42,6 +42,10 @@ namespace aMPedConfig.MenuEditor
 		/// </summary>
 		private byte[] order = {1, 7, 2, 6, 3, 5};
 		private List<BHomeMenuItem> supportedItems = BHomeMenuItem.GetSupportedPlugins(3);
+		/// <summary>
+		/// Items whose button a save found in the layout and updated, so that it adds none for them.
+		/// </summary>
+		private readonly List<BHomeMenuItem> writtenItems = new List<BHomeMenuItem>();
 		private Color menuColor;
 
 		internal string NewLayout{
@@ -435,7 +439,7 @@ namespace aMPedConfig.MenuEditor
 				// while BasicHome.xml does not.
 				newDoc.Save(orderFile);
 				
-				// UpdateXMLNodes must precede CreateXMLButtonNodes because of the Visible flag.
+				// UpdateXMLNodes must precede CreateXMLButtonNodes because of writtenItems.
 				// UpdateWeatherGuide runs last so weatherItem holds the ID SetWeatherID recorded
 				// during this save.
 				UpdateGuideNodes(doc);
@@ -588,6 +592,7 @@ namespace aMPedConfig.MenuEditor
 		private void UpdateXMLNodes(XmlDocument doc)
 		{
 			List<XmlNode> nodesToRemove = new List<XmlNode>();
+			writtenItems.Clear();
 			
 			//root element
 			XmlElement element = doc.DocumentElement;
@@ -629,7 +634,7 @@ namespace aMPedConfig.MenuEditor
 											TreeNode nNode = FindNodeById(xNode.InnerText);
 											BHomeMenuItem itemData = null;
 											if(nNode != null) itemData = nNode.Tag as BHomeMenuItem;
-											if(itemData == null || !itemData.Visible) {
+											if(itemData == null || !itemData.Visible || writtenItems.Contains(itemData)) {
 												// Buttons for hidden or unknown IDs are removed
 												// after the loop, because removing during the
 												// ChildNodes walk would change the list being
@@ -637,12 +642,11 @@ namespace aMPedConfig.MenuEditor
 												nodesToRemove.Add(n);
 												continue;
 											}
-											// Clearing Visible marks the item as already written.
-											// CreateXMLButtonNodes appends only visible items, so
-											// this method must run first or existing buttons would
-											// be added again. After a save the in-memory Visible
-											// flags no longer match what is shown.
-											itemData.Visible = false;
+											// The item is marked as already written.
+											// CreateXMLButtonNodes appends only visible items not
+											// marked, so this method must run first or existing
+											// buttons would be added again.
+											writtenItems.Add(itemData);
 											
 											xNode = n.SelectSingleNode("label");
 											if(xNode != null && !String.IsNullOrEmpty(itemData.Label)) xNode.InnerText = itemData.Label;
@@ -766,7 +770,7 @@ namespace aMPedConfig.MenuEditor
 								//Create First Lvl of nodes.
 								for(int i = 0; i < treeView1.Nodes.Count; i++) {
 									BHomeMenuItem menuItem = treeView1.Nodes[i].Tag as BHomeMenuItem;
-									if(menuItem.Visible) {
+									if(menuItem.Visible && !writtenItems.Contains(menuItem)) {
 										
 										XmlNode buttonNode = PopulateButtonXML(doc, i, menuItem);
 										actionElement.AppendChild(buttonNode);
@@ -842,7 +846,7 @@ namespace aMPedConfig.MenuEditor
 			//Create First Lvl of nodes.
 			for(int i = 0; i < node.Nodes.Count; i++) {
 				BHomeMenuItem mn = node.Nodes[i].Tag as BHomeMenuItem;
-				if(mn.Visible) {
+				if(mn.Visible && !writtenItems.Contains(mn)) {
 					
 					XmlNode buttonNode = PopulateButtonXML(tDoc, i, mn);
 					groupNode.AppendChild(buttonNode);
@@ -1373,11 +1377,9 @@ namespace aMPedConfig.MenuEditor
 				if(File.Exists(imgFile)) {
 					try {
 						hoverPictureBox.Image = Image.FromFile(imgFile);
-					}
-					catch {}
-					finally {
 						if(oldImage != null) oldImage.Dispose();
 					}
+					catch {}
 				}
 			} else {
 				try {
@@ -1669,13 +1671,15 @@ namespace aMPedConfig.MenuEditor
 		private void CreateEmptyNodes(TreeNode node)
 		{
 			// depth is the node's own level, 1 on top, so the placeholders fill the levels below
-			// it. For top-level index 2 the children are 350310..350370.
+			// it. sID holds one digit per level down to the node: for top-level index 2 the
+			// children are 350310..350370, and under its second item 350321..350327.
 			int depth = 1;
-			for(TreeNode tmpNode = node.Parent; tmpNode != null; tmpNode = tmpNode.Parent) {
-				depth++;
-			}
 			int number = node.Index + 1;
 			string sID = number.ToString();
+			for(TreeNode tmpNode = node.Parent; tmpNode != null; tmpNode = tmpNode.Parent) {
+				depth++;
+				sID = (tmpNode.Index + 1).ToString() + sID;
+			}
 			
 			//Level 1 Sub Nodes
 			for (int j = 0; j < itemsPerMenu; j++) {

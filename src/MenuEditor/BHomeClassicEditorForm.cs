@@ -425,7 +425,7 @@ namespace aMPedConfig.MenuEditor
 
         for (int i = 1; i < menuComboBox.Items.Count; i++)
         {
-            Ok = SaveItems(layout, ((BHomeMenu)menuComboBox.Items[i]).FileName, i);
+            Ok &= SaveItems(layout, ((BHomeMenu)menuComboBox.Items[i]).FileName, i);
         }
         return Ok;
     }
@@ -921,7 +921,7 @@ namespace aMPedConfig.MenuEditor
         nLayout = name;
 
         string fPath = Path.Combine(layoutPath, currentLayout);
-        string base24FolderName = currentLayout;
+        string base24FolderName = fPath;
         string fBasePath = BasicHomeLayout.BaseLayout(BHomeClassicEditorForm.ver);
         if (!string.IsNullOrEmpty(fBasePath))
             base24FolderName = Path.Combine(layoutPath, fBasePath);

@@ -285,6 +285,7 @@ namespace aMPedConfig.MenuEditor
             // value rootItem holds.
             BackDropEditorForm bdForm = new BackDropEditorForm(rootItem, "2.0");
             bdForm.ShowDialog();
+            bdForm.Dispose();
         }
 
         internal void SaveLayout()

@@ -94,7 +94,7 @@ namespace aMPedConfig.Panels
                                 System.Xml.XmlNode versionNode = settings.SelectSingleNode("version");
                                 if (versionNode != null)
                                 {
-                                    _version = Double.Parse(versionNode.InnerText);
+                                    _version = Double.Parse(versionNode.InnerText, CultureInfo.InvariantCulture);
                                 }
 
                                 System.Xml.XmlNode reservedNode = settings.SelectSingleNode("reserved");
@@ -657,6 +657,7 @@ namespace aMPedConfig.Panels
                     {
                         BHome3EditorForm BHomeEditor = new BHome3EditorForm(bHomeLayoutPath, item.ToString(), item.Reserved);
                         BHomeEditor.Save(item.ToString(), true);
+                        BHomeEditor.Dispose();
                     }
                 }
             }
@@ -667,6 +668,7 @@ namespace aMPedConfig.Panels
         {
             BHomeClassicEditorForm BHomeEditor = new BHomeClassicEditorForm(bHomeLayoutPath, item.ToString(), item.Reserved, theme);
             BHomeEditor.Save(item.ToString(), true);
+            BHomeEditor.Dispose();
         }
 
 
@@ -764,11 +766,11 @@ namespace aMPedConfig.Panels
                     FillBHomeLayoutComboBox(bHomeLayoutPath);
                     // Select added item
                     SelectBHomeLayout(BHomeEditor.NewLayout);
+                }
 
-                    if (BHomeEditor != null)
-                    {
-                        BHomeEditor.Dispose();
-                    }
+                if (BHomeEditor != null)
+                {
+                    BHomeEditor.Dispose();
                 }
             }
             bHomeEditButton.Enabled = true;
@@ -804,10 +806,10 @@ namespace aMPedConfig.Panels
                 FillBHomeLayoutComboBox(bHomeLayoutPath);
                 // Select added item
                 SelectBHomeLayout(BHomeEditor.NewLayout);
-                if (BHomeEditor != null)
-                {
-                    BHomeEditor.Dispose();
-                }
+            }
+            if (BHomeEditor != null)
+            {
+                BHomeEditor.Dispose();
             }
         }
 

@@ -52,7 +52,16 @@ namespace aMPedConfig.Tests
         MainForm form = new MainForm(false);
         SampleSkin.Field<LayoutPanel>(form, "layoutPanel").SelectTVGuideLayout("15 Lines");
 
-        form.ApplyActions(false);
+        // The worker may touch the action dialog's controls only through their own thread.
+        Control.CheckForIllegalCrossThreadCalls = true;
+        try
+        {
+          form.ApplyActions(false);
+        }
+        finally
+        {
+          Control.CheckForIllegalCrossThreadCalls = false;
+        }
 
         Assert.Equal(File.ReadAllText(Path.Combine(skin.SkinPath, "Layouts", "TV Guide", "15 Lines", "mytvguide.xml")),
                      File.ReadAllText(Path.Combine(skin.SkinPath, "mytvguide.xml")));

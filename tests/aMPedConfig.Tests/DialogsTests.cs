@@ -329,6 +329,32 @@ namespace aMPedConfig.Tests
       }
     }
 
+    // A weather item has no submenu; removing it from a submenu gives it empty places again.
+    [Fact]
+    public void RemovedWeatherItemOfASubmenu_GetsPlacesNumberedUnderItsOwnID()
+    {
+      using (var skin = new SampleSkin())
+      {
+        string file = Path.Combine(BHomePath(skin), "My Menu", "BasicHome.xml");
+        File.WriteAllText(file, File.ReadAllText(file).Replace("<hyperlink>2</hyperlink>", "<hyperlink>79770</hyperlink>"));
+        using (var editor = new BHome3EditorForm(BHomePath(skin), "My Menu", false))
+        using (var steps = new Steps().Then<BHome3EditorForm>(f =>
+        {
+          var tree = Find<TreeView>(f, "treeView1");
+          tree.SelectedNode = tree.Nodes[3].Nodes[4];
+          Click(f, "removeButton");
+          f.Close();
+        }))
+        {
+          editor.ShowDialog();
+
+          steps.Done();
+          var places = Find<TreeView>(editor, "treeView1").Nodes[3].Nodes[4].Nodes.Cast<TreeNode>();
+          Assert.Equal(Enumerable.Range(1, 7).Select(i => "35045" + i), places.Select(n => ((BHomeMenuItem)n.Tag).ID));
+        }
+      }
+    }
+
     [Fact]
     public void LayoutName_EmptyNoFolderNameOrReserved_IsRefused()
     {

@@ -55,6 +55,8 @@ namespace aMPedConfig.Tests
         Assert.Equal(theme, Entry(skin.ConfigFile, "general", "Theme"));
         string skinSettings = Path.Combine(skin.SkinPath, "SkinSettings.xml");
         Assert.Equal(theme, Entry(skinSettings, "theme", "name"));
+        Assert.Equal(File.ReadAllBytes(Path.Combine(skin.SkinPath, "Themes", theme, "media", "button_tv.png")),
+                     File.ReadAllBytes(Path.Combine(skin.SkinPath, "Media", "button_tv.png")));
         Assert.Equal("Single", Entry(skinSettings, "stringsettings", "#amped.BackDropLayout"));
         XmlNode backdrop = Backdrops(Path.Combine(skin.SkinPath, "myHome.xml"), "backdrop350000").Single();
         Assert.Equal("backdrops\\mine", backdrop.SelectSingleNode("imagepath").InnerText);
