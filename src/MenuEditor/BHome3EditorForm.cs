@@ -1140,6 +1140,8 @@ namespace aMPedConfig.MenuEditor
 			if(tmpNode != null) {
 				rootItem.BackDropType = BackDrop.GetBackDropType(tmpNode);
 				rootItem.BackDropValue = BackDrop.GetValue(tmpNode, rootItem.BackDropType);
+			} else {
+				rootItem.BackDropType = BackDrop.BackDropType.None;
 			}
 		}
 		
@@ -1307,6 +1309,8 @@ namespace aMPedConfig.MenuEditor
 			// The dialog edits currentItem in place. This copy is what gets restored if the
 			// weather confirmation below is declined.
 			BHomeMenuItem saveItem = BHomeMenuItem.CopyOf(currentItem);
+			saveItem.BackDropType = currentItem.BackDropType;
+			saveItem.BackDropValue = currentItem.BackDropValue;
 			BHomeItemEditorForm edN = new BHomeItemEditorForm(currentItem, "all", pVer, ref supportedItems);
 			// Captured before the dialog so a change away from weather can be detected afterwards.
 			bool weatheritem = currentItem.HyperLink == weatherItem.HyperLink;
@@ -1403,38 +1407,56 @@ namespace aMPedConfig.MenuEditor
 			cItem.HyperLink = rItem.HyperLink;
 			cItem.Label = rItem.Label;
 			cItem.Visible = rItem.Visible;
+			cItem.BackDropType = rItem.BackDropType;
+			cItem.BackDropValue = rItem.BackDropValue;
 			
 			rItem.HoverImage = lItem.HoverImage;
 			rItem.HyperLink = lItem.HyperLink;
 			rItem.Label = lItem.Label;
 			rItem.Visible = lItem.Visible;
+			rItem.BackDropType = lItem.BackDropType;
+			rItem.BackDropValue = lItem.BackDropValue;
 			
 			lItem.HoverImage = cItem.HoverImage;
 			lItem.HyperLink = cItem.HyperLink;
 			lItem.Label = cItem.Label;
 			lItem.Visible = cItem.Visible;
+			lItem.BackDropType = cItem.BackDropType;
+			lItem.BackDropValue = cItem.BackDropValue;
 			
-			// Only the four fields above trade places. Swapping the objects back leaves each node
-			// showing its own label, link and image, but holding the other slot's object. So the
-			// ID and navigation targets stay with the slot. Example: moving an item from slot 3 up
-			// to slot 2 keeps its label while its ID turns from 350300 into 350200.
+			// Only the six fields above trade places. Swapping the objects back leaves each node
+			// showing its own label, link, image and backdrop, but holding the other slot's
+			// object. So the ID and navigation targets stay with the slot. Example: moving an item
+			// from slot 3 up to slot 2 keeps its label while its ID turns from 350300 into 350200.
 			rNode.Tag = lItem;
 			lNode.Tag = rItem;
 			
-			// A childless right node gets temporary empty children so the pairwise loop has
-			// partners. lNode's children then still receive IDs for rNode's slot, and the
-			// temporaries are removed afterwards.
+			// A childless node, such as a weather item, gets temporary empty children so the
+			// pairwise loop has partners on both sides. The other node's children then receive
+			// IDs for this node's slot and go left to their own parent, and the temporaries are
+			// removed afterwards.
 			bool swapBackEmpty = false;
 			if(rNode.Nodes.Count == 0) {
 				swapBackEmpty = true;
 				CreateEmptyNodes(rNode);
 			}
-			// Pairs children by index, so rNode must have at least as many children as lNode;
-			// submenus are built with seven.
+			bool swapBackEmptyL = false;
+			if(lNode.Nodes.Count < rNode.Nodes.Count) {
+				swapBackEmptyL = true;
+				CreateEmptyNodes(lNode);
+			}
+			// Pairs children by index; submenus are built with seven.
 			for(int i = 0; i < lNode.Nodes.Count; i++) {
 				SwapItems(lNode.Nodes[i], rNode.Nodes[i]);
 			}
-			if(swapBackEmpty) rNode.Nodes.Clear();
+			if(swapBackEmpty) {
+				rNode.Nodes.Clear();
+				foreach(TreeNode child in lNode.Nodes) ((BHomeMenuItem)child.Tag).OnLeft = rItem.ID;
+			}
+			if(swapBackEmptyL) {
+				lNode.Nodes.Clear();
+				foreach(TreeNode child in rNode.Nodes) ((BHomeMenuItem)child.Tag).OnLeft = lItem.ID;
+			}
 		}
 		
 		//Updates the display of the window based on the selected tree node.

@@ -291,6 +291,10 @@ namespace aMPedConfig.MenuEditor
         rootItem.BackDropType = BackDrop.GetBackDropType(node);
         rootItem.BackDropValue = BackDrop.GetValue(node, rootItem.BackDropType);
       }
+      else
+      {
+        rootItem.BackDropType = BackDrop.BackDropType.None;
+      }
     }
 
     private XmlNode FindXMLBackDropNode(XmlDocument doc, string strID)

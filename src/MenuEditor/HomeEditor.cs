@@ -63,9 +63,13 @@ namespace aMPedConfig.MenuEditor
             XmlNode backdropNode = this.FindXMLBackDropNode(doc, rootItem.ID);
             if (backdropNode != null)
             {
-                // When no backdrop control is found, rootItem keeps its default type and value.
                 rootItem.BackDropType = BackDrop.GetBackDropType(backdropNode);
                 rootItem.BackDropValue = BackDrop.GetValue(backdropNode, rootItem.BackDropType);
+            }
+            else
+            {
+                // No backdrop control means the window has none.
+                rootItem.BackDropType = BackDrop.BackDropType.None;
             }
         }
 

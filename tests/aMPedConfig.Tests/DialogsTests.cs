@@ -329,29 +329,100 @@ namespace aMPedConfig.Tests
       }
     }
 
-    // A weather item has no submenu; removing it from a submenu gives it empty places again.
+    /// <summary>
+    /// The sample's "My Menu" with its item 350450, in the submenu of 350400, made the weather
+    /// item, which has no submenu of its own.
+    /// </summary>
+    private static BHome3EditorForm EditorWithWeatherInASubmenu(SampleSkin skin)
+    {
+      string file = Path.Combine(BHomePath(skin), "My Menu", "BasicHome.xml");
+      File.WriteAllText(file, File.ReadAllText(file).Replace("<hyperlink>2</hyperlink>", "<hyperlink>79770</hyperlink>"));
+      return new BHome3EditorForm(BHomePath(skin), "My Menu", false);
+    }
+
+    private static BHomeMenuItem[] Children(TreeNode node)
+    {
+      return node.Nodes.Cast<TreeNode>().Select(n => (BHomeMenuItem)n.Tag).ToArray();
+    }
+
+    // Removing the weather item from a submenu gives it empty places again.
     [Fact]
     public void RemovedWeatherItemOfASubmenu_GetsPlacesNumberedUnderItsOwnID()
     {
       using (var skin = new SampleSkin())
+      using (var editor = EditorWithWeatherInASubmenu(skin))
+      using (var steps = new Steps().Then<BHome3EditorForm>(f =>
       {
-        string file = Path.Combine(BHomePath(skin), "My Menu", "BasicHome.xml");
-        File.WriteAllText(file, File.ReadAllText(file).Replace("<hyperlink>2</hyperlink>", "<hyperlink>79770</hyperlink>"));
-        using (var editor = new BHome3EditorForm(BHomePath(skin), "My Menu", false))
-        using (var steps = new Steps().Then<BHome3EditorForm>(f =>
+        var tree = Find<TreeView>(f, "treeView1");
+        tree.SelectedNode = tree.Nodes[3].Nodes[4];
+        Click(f, "removeButton");
+        f.Close();
+      }))
+      {
+        editor.ShowDialog();
+
+        steps.Done();
+        var places = Children(Find<TreeView>(editor, "treeView1").Nodes[3].Nodes[4]);
+        Assert.Equal(Enumerable.Range(1, 7).Select(i => "35045" + i), places.Select(item => item.ID));
+      }
+    }
+
+    // Moving a menu up takes its backdrop along, and the submenus of both menus are numbered
+    // for their new slots, beside the weather item too.
+    [Fact]
+    public void MovedMenu_TakesItsBackdrop_AndSubmenusAreNumberedForTheirNewSlots()
+    {
+      using (var skin = new SampleSkin())
+      using (var editor = EditorWithWeatherInASubmenu(skin))
+      using (var steps = new Steps().Then<BHome3EditorForm>(f =>
+      {
+        var tree = Find<TreeView>(f, "treeView1");
+        tree.SelectedNode = tree.Nodes[3];
+        Click(f, "upButton");
+        f.Close();
+      }))
+      {
+        editor.ShowDialog();
+
+        steps.Done();
+        var tree = Find<TreeView>(editor, "treeView1");
+        var moved = (BHomeMenuItem)tree.Nodes[2].Tag;
+        Assert.Equal(BackDrop.BackDropType.Simple, moved.BackDropType);
+        Assert.Equal(@"backdrops\media.png", moved.BackDropValue);
+        var places = Children(tree.Nodes[3].Nodes[4]);
+        Assert.Equal(Enumerable.Range(1, 7).Select(i => "35045" + i), places.Select(item => item.ID));
+        Assert.All(places, item => Assert.Equal("350450", item.OnLeft));
+      }
+    }
+
+    // Answering No when an item with a submenu is made the weather item keeps the item as it was.
+    [Fact]
+    public void DeclinedWeatherForAMenu_KeepsItsBackdrop()
+    {
+      using (var skin = new SampleSkin())
+      using (var editor = new BHome3EditorForm(BHomePath(skin), "My Menu", false))
+      using (var steps = new Steps()
+        .Then<BHome3EditorForm>(f =>
         {
           var tree = Find<TreeView>(f, "treeView1");
-          tree.SelectedNode = tree.Nodes[3].Nodes[4];
-          Click(f, "removeButton");
-          f.Close();
-        }))
+          tree.SelectedNode = tree.Nodes[3];
+          Click(f, "editButton");
+        })
+        .Then<BHomeItemEditorForm>(f =>
         {
-          editor.ShowDialog();
+          var windows = Find<ComboBox>(f, "windowsComboBox");
+          windows.SelectedItem = windows.Items.Cast<BHomeMenuItem>().First(item => item.HyperLink == "79770");
+          Click(f, "okButton");
+        })
+        .Answer("No")
+        .Then<BHome3EditorForm>(f => f.Close()))
+      {
+        editor.ShowDialog();
 
-          steps.Done();
-          var places = Find<TreeView>(editor, "treeView1").Nodes[3].Nodes[4].Nodes.Cast<TreeNode>();
-          Assert.Equal(Enumerable.Range(1, 7).Select(i => "35045" + i), places.Select(n => ((BHomeMenuItem)n.Tag).ID));
-        }
+        steps.Done();
+        var menu = (BHomeMenuItem)Find<TreeView>(editor, "treeView1").Nodes[3].Tag;
+        Assert.Equal(BackDrop.BackDropType.Simple, menu.BackDropType);
+        Assert.Equal(@"backdrops\media.png", menu.BackDropValue);
       }
     }
 

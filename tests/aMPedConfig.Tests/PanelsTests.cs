@@ -114,5 +114,25 @@ namespace aMPedConfig.Tests
         Assert.Empty(Backdrops(file, "backdrop350000"));
       }
     }
+
+    // A later start reads the window without a backdrop as None, so saving it again adds none.
+    [Fact]
+    public void NoBackdrop_StaysNoneWhenTheWindowIsSavedAgain()
+    {
+      using (var skin = new SampleSkin())
+      {
+        var panel = new BackdropsPanel();
+        ChooseBackdrop(panel, HomeWindow.MYPLUGINS, BackDrop.BackDropType.None, string.Empty);
+        panel.SaveHomeWindowsLayout();
+
+        panel = new BackdropsPanel();
+        Assert.Equal(BackDrop.BackDropType.None, SampleSkin.Field<BHomeMenuItem>(panel.GetHomeEditor(HomeWindow.MYPLUGINS), "rootItem").BackDropType);
+        panel.SaveHomeWindowsLayout();
+
+        string file = Path.Combine(skin.SkinPath, "myHomePlugIns.xml");
+        Assert.Empty(Backdrops(file, "backdrop350000"));
+        Assert.Empty(Backdrops(file, "singlebackdrop350000"));
+      }
+    }
   }
 }
