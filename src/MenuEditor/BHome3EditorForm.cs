@@ -253,14 +253,14 @@ namespace aMPedConfig.MenuEditor
 					if(actionGroupNode != null) {
 						foreach(XmlNode child in actionGroupNode.ChildNodes) {
 							XmlNode actionElement = null;
-							XmlNode chrElement = child.SelectSingleNode("type");
+							XmlNode typeNode = child.SelectSingleNode("type");
 
-							if(chrElement != null && chrElement.InnerText == "group") actionElement = child;
+							if(typeNode != null && typeNode.InnerText == "group") actionElement = child;
 							if(actionElement != null) {
 								foreach (XmlNode n in actionElement.ChildNodes)
 								{
-									XmlNode chrElement2 = n.SelectSingleNode("type");
-									if (chrElement2 != null && chrElement2.InnerText == "button")
+									XmlNode typeNode1 = n.SelectSingleNode("type");
+									if (typeNode1 != null && typeNode1.InnerText == "button")
 									{
 										XmlNode xNode = n.SelectSingleNode("id");
 										if (xNode != null && !string.IsNullOrEmpty(xNode.InnerText))
@@ -291,12 +291,12 @@ namespace aMPedConfig.MenuEditor
 			char[] charArr = strID.ToCharArray(1, strID.Length - 1);
 			
 			//Traverse tree and find a match for current item.
-			byte otherID = byte.Parse(strID[0].ToString());
-			TreeNode node = treeView1.Nodes[otherID - 1];
+			byte slot = byte.Parse(strID[0].ToString());
+			TreeNode node = treeView1.Nodes[slot - 1];
 			foreach (char ch in charArr) {
-				otherID = byte.Parse(ch.ToString());
-				if(otherID == 0) break;
-				node = node.Nodes[otherID - 1];
+				slot = byte.Parse(ch.ToString());
+				if(slot == 0) break;
+				node = node.Nodes[slot - 1];
 			}
 			//Found the match.
 			BHomeMenuItem item = node.Tag as BHomeMenuItem;
@@ -334,8 +334,8 @@ namespace aMPedConfig.MenuEditor
 			if(tmpNode != null) item.OnLeft = tmpNode.InnerText;
 			
 			//Backdrop Info
-			XmlDocument icDoc = buttonNode.OwnerDocument;
-			tmpNode = FindXMLBackDropNode(icDoc, item.ID);
+			XmlDocument doc = buttonNode.OwnerDocument;
+			tmpNode = FindXMLBackDropNode(doc, item.ID);
 			if(tmpNode != null) {
 				item.BackDropType = BackDrop.GetBackDropType(tmpNode);
 				item.BackDropValue = BackDrop.GetValue(tmpNode, item.BackDropType);
@@ -404,10 +404,10 @@ namespace aMPedConfig.MenuEditor
 						string[] hyperLinks = hyperLinkVar.InnerText.Split(',');
 						if(hyperLinks != null) {
 							foreach (string hyper in hyperLinks) {
-								TreeNode temp = FindNodeByHyperLink(hyper);
-								BHomeMenuItem temp2 = null;
-								if(temp != null) temp2 = (BHomeMenuItem) temp.Tag;
-								if(temp2 != null && temp2.Visible) newValues.Add(temp2);
+								TreeNode linkNode = FindNodeByHyperLink(hyper);
+								BHomeMenuItem linkItem = null;
+								if(linkNode != null) linkItem = (BHomeMenuItem) linkNode.Tag;
+								if(linkItem != null && linkItem.Visible) newValues.Add(linkItem);
 							}
 						}
 					}
@@ -618,16 +618,16 @@ namespace aMPedConfig.MenuEditor
 					if(actionGroupNode != null) {
 						foreach(XmlNode child in actionGroupNode.ChildNodes) {
 							XmlNode actionElement = null;
-							XmlNode chrElement = child.SelectSingleNode("type");
+							XmlNode typeNode = child.SelectSingleNode("type");
 
-							if(chrElement != null && chrElement.InnerText == "group") actionElement = child;
+							if(typeNode != null && typeNode.InnerText == "group") actionElement = child;
 							if(actionElement != null) {
 								nodesToRemove.Clear();
 
 								foreach(XmlNode n in actionElement.ChildNodes) {
-									XmlNode chrElement2 = n.SelectSingleNode("type");
+									XmlNode typeNode1 = n.SelectSingleNode("type");
 									
-									if(chrElement2 != null && chrElement2.InnerText == "button") {
+									if(typeNode1 != null && typeNode1.InnerText == "button") {
 										XmlNode xNode = n.SelectSingleNode("id");
 										
 										if(xNode != null && !String.IsNullOrEmpty(xNode.InnerText)) {
@@ -702,26 +702,26 @@ namespace aMPedConfig.MenuEditor
 											
 											
 											//Backdrop Info
-											XmlNode icNode = FindXMLBackDropNode(doc, itemData.ID);
+											XmlNode backdropNode = FindXMLBackDropNode(doc, itemData.ID);
 											// Same type with a value updates in place; FanArt also
 											// updates its fanart2 control. A different type
 											// removes the old node or nodes so
 											// CreateXMLButtonNode, which only creates a backdrop
 											// when none is found, writes one of the new type. Same
 											// type with an empty value leaves the file unchanged.
-											if(icNode != null) {
-												if(BackDrop.GetBackDropType(icNode) == itemData.BackDropType && !String.IsNullOrEmpty(itemData.BackDropValue)) {
-													BackDrop.SetValue(icNode, itemData.BackDropType, itemData.BackDropValue);
+											if(backdropNode != null) {
+												if(BackDrop.GetBackDropType(backdropNode) == itemData.BackDropType && !String.IsNullOrEmpty(itemData.BackDropValue)) {
+													BackDrop.SetValue(backdropNode, itemData.BackDropType, itemData.BackDropValue);
 													if(itemData.BackDropType == BackDrop.BackDropType.FanArt) {
 														XmlNode fNode = FindXMLBackDropNode2(doc, itemData.ID);
 														if(fNode != null) BackDrop.SetValue(fNode, itemData.BackDropType, itemData.BackDropValue);
 													}
-												} else if(BackDrop.GetBackDropType(icNode) != itemData.BackDropType){
-													if(BackDrop.GetBackDropType(icNode) == BackDrop.BackDropType.FanArt) {
+												} else if(BackDrop.GetBackDropType(backdropNode) != itemData.BackDropType){
+													if(BackDrop.GetBackDropType(backdropNode) == BackDrop.BackDropType.FanArt) {
 														XmlNode fNode = FindXMLBackDropNode2(doc, itemData.ID);
 														if(fNode != null) controlsNode.RemoveChild(fNode);
 													}
-													controlsNode.RemoveChild(icNode);
+													controlsNode.RemoveChild(backdropNode);
 												}
 											}
 										}
@@ -762,9 +762,9 @@ namespace aMPedConfig.MenuEditor
 					if(actionGroupNode != null) {
 						foreach(XmlNode child in actionGroupNode.ChildNodes) {
 							XmlNode actionElement = null;
-							XmlNode chrElement = child.SelectSingleNode("type");
+							XmlNode typeNode = child.SelectSingleNode("type");
 							
-							if(chrElement != null && chrElement.InnerText == "group") actionElement = child;
+							if(typeNode != null && typeNode.InnerText == "group") actionElement = child;
 							if(actionElement != null) {
 								
 								//Create First Lvl of nodes.
@@ -800,10 +800,10 @@ namespace aMPedConfig.MenuEditor
 			}
 			
 			BHomeMenuItem menuItem = node.Tag as BHomeMenuItem;
-			XmlDocument tDoc = actionGroupNode.OwnerDocument;
+			XmlDocument doc = actionGroupNode.OwnerDocument;
 			XmlNode groupNode = FindXMLGroupNode(actionGroupNode, menuItem.ID);
 			if(groupNode == null) {
-				groupNode = CreateXMLGroupNode(node, tDoc);
+				groupNode = CreateXMLGroupNode(node, doc);
 				actionGroupNode.AppendChild(groupNode);
 			}
 			XmlNode headerNode = FindXMLHeaderNode(actionGroupNode, menuItem.ID);
@@ -811,12 +811,12 @@ namespace aMPedConfig.MenuEditor
 				XmlNode itemNode2 = headerNode.SelectSingleNode("label");
 				if(itemNode2 != null && !String.IsNullOrEmpty(menuItem.Label)) itemNode2.InnerText = menuItem.Label;
 			} else {
-				 headerNode = CreateXMLHeaderNode(node, tDoc);
+				 headerNode = CreateXMLHeaderNode(node, doc);
 				actionGroupNode.AppendChild(headerNode);
 			}
-			XmlNode backDropNode = FindXMLBackDropNode(tDoc, menuItem.ID);
+			XmlNode backDropNode = FindXMLBackDropNode(doc, menuItem.ID);
 			if(backDropNode == null) {
-				backDropNode = CreateXMLBackDropNode(node, tDoc);
+				backDropNode = CreateXMLBackDropNode(node, doc);
 				if(backDropNode != null) {
 					// New backdrops go before the Weather Backdrop comment, or first in controls
 					// when that comment is absent.
@@ -848,7 +848,7 @@ namespace aMPedConfig.MenuEditor
 				BHomeMenuItem mn = node.Nodes[i].Tag as BHomeMenuItem;
 				if(mn.Visible && !writtenItems.Contains(mn)) {
 					
-					XmlNode buttonNode = PopulateButtonXML(tDoc, i, mn);
+					XmlNode buttonNode = PopulateButtonXML(doc, i, mn);
 					groupNode.AppendChild(buttonNode);
 				}
 			}
@@ -975,9 +975,9 @@ namespace aMPedConfig.MenuEditor
 			foreach(XmlNode node in actionGroupNode.ChildNodes) {
 				XmlNode actionElement = null;
 				string strPrefix = "group ";
-				XmlNode chrElement = node.SelectSingleNode("type");
+				XmlNode typeNode = node.SelectSingleNode("type");
 				
-				if(chrElement != null && chrElement.InnerText == "group") actionElement = node;
+				if(typeNode != null && typeNode.InnerText == "group") actionElement = node;
 				if(actionElement != null) {
 					XmlNode descrElement = actionElement.SelectSingleNode("description");
 					string descr = descrElement.InnerText;
@@ -1116,20 +1116,20 @@ namespace aMPedConfig.MenuEditor
 		{
 			XmlDocument doc = controlsNode.OwnerDocument;
 			BHomeMenuItem itemData = rootItem;
-			XmlNode icNode = FindXMLBackDropNode(doc, itemData.ID);
-			if(icNode != null) {
-				if(BackDrop.GetBackDropType(icNode) == itemData.BackDropType && !String.IsNullOrEmpty(itemData.BackDropValue)) {
-					BackDrop.SetValue(icNode, itemData.BackDropType, itemData.BackDropValue);
+			XmlNode backdropNode = FindXMLBackDropNode(doc, itemData.ID);
+			if(backdropNode != null) {
+				if(BackDrop.GetBackDropType(backdropNode) == itemData.BackDropType && !String.IsNullOrEmpty(itemData.BackDropValue)) {
+					BackDrop.SetValue(backdropNode, itemData.BackDropType, itemData.BackDropValue);
 					if(itemData.BackDropType == BackDrop.BackDropType.FanArt) {
 						XmlNode fNode = FindXMLBackDropNode2(doc, itemData.ID);
 						if(fNode != null) BackDrop.SetValue(fNode, itemData.BackDropType, itemData.BackDropValue);
 					}
-				} else if(BackDrop.GetBackDropType(icNode) != itemData.BackDropType){
-					if(BackDrop.GetBackDropType(icNode) == BackDrop.BackDropType.FanArt) {
+				} else if(BackDrop.GetBackDropType(backdropNode) != itemData.BackDropType){
+					if(BackDrop.GetBackDropType(backdropNode) == BackDrop.BackDropType.FanArt) {
 						XmlNode fNode = FindXMLBackDropNode2(doc, itemData.ID);
 						if(fNode != null) controlsNode.RemoveChild(fNode);
 					}
-					controlsNode.RemoveChild(icNode);
+					controlsNode.RemoveChild(backdropNode);
 				}
 			}
 		}
@@ -1163,10 +1163,10 @@ namespace aMPedConfig.MenuEditor
 				mainNode.Nodes.Add(child);
 			}
 
-			XmlNode icNode = FindXMLBackDropNode(doc, rootItem.ID);
-			if(icNode == null) {
-				icNode = CreateXMLBackDropNode(mainNode, doc);
-				if(icNode != null) {
+			XmlNode backdropNode = FindXMLBackDropNode(doc, rootItem.ID);
+			if(backdropNode == null) {
+				backdropNode = CreateXMLBackDropNode(mainNode, doc);
+				if(backdropNode != null) {
 					XmlElement element = doc.DocumentElement;
 					XmlNode controlsNode = element.SelectSingleNode("controls");
 					XmlNode afterNode = controlsNode.FirstChild;
@@ -1179,9 +1179,9 @@ namespace aMPedConfig.MenuEditor
 						}
 					}
 					if(rootItem.BackDropType != BackDrop.BackDropType.FanArt) {
-						controlsNode.InsertBefore(icNode, afterNode);
+						controlsNode.InsertBefore(backdropNode, afterNode);
 					}else{
-						foreach(XmlNode fNode in icNode.ChildNodes) {
+						foreach(XmlNode fNode in backdropNode.ChildNodes) {
 							XmlNode tempNode = fNode.Clone();
 							controlsNode.InsertBefore(tempNode, afterNode);
 						}
@@ -1195,9 +1195,9 @@ namespace aMPedConfig.MenuEditor
 			foreach(XmlNode node in actionGroupNode.ChildNodes) {
 				XmlNode actionElement = null;
 				string strPrefix = "Header ";
-				XmlNode chrElement = node.SelectSingleNode("type");
+				XmlNode typeNode = node.SelectSingleNode("type");
 				
-				if(chrElement != null && chrElement.InnerText == "label") actionElement = node;
+				if(typeNode != null && typeNode.InnerText == "label") actionElement = node;
 				if(actionElement != null) {
 					XmlNode descrElement = actionElement.SelectSingleNode("description");
 					string descr = descrElement.InnerText;
@@ -1283,23 +1283,22 @@ namespace aMPedConfig.MenuEditor
 		
 		private void EditItem()
 		{
-			string pVer = ver;
 			editButton.Enabled = false;
 			Cursor = Cursors.WaitCursor;
 			
-			TreeNode rmpNode;
+			TreeNode defaultNode;
 			// If this level's default slot is empty the edit goes there instead. Selecting it
 			// fires AfterSelect, which moves currentNode and currentItem. An empty parent
 			// overrides both, so a submenu entry is not filled before its parent.
 			if(currentNode.Parent != null) {
-				rmpNode = currentNode.Parent.Nodes[defaultID - 1];
+				defaultNode = currentNode.Parent.Nodes[defaultID - 1];
 			} else {
-				rmpNode = treeView1.Nodes[defaultID - 1];
+				defaultNode = treeView1.Nodes[defaultID - 1];
 			}
 			
-			BHomeMenuItem tmpItem = rmpNode.Tag as BHomeMenuItem;
+			BHomeMenuItem tmpItem = defaultNode.Tag as BHomeMenuItem;
 			if(!tmpItem.Visible) {
-				treeView1.SelectedNode = rmpNode;
+				treeView1.SelectedNode = defaultNode;
 			}
 			if(currentNode.Parent != null && !((BHomeMenuItem)currentNode.Parent.Tag).Visible) {
 				treeView1.SelectedNode = currentNode.Parent;
@@ -1311,11 +1310,11 @@ namespace aMPedConfig.MenuEditor
 			BHomeMenuItem saveItem = BHomeMenuItem.CopyOf(currentItem);
 			saveItem.BackDropType = currentItem.BackDropType;
 			saveItem.BackDropValue = currentItem.BackDropValue;
-			BHomeItemEditorForm edN = new BHomeItemEditorForm(currentItem, "all", pVer, ref supportedItems);
+			BHomeItemEditorForm itemEditor = new BHomeItemEditorForm(currentItem, "all", ver, ref supportedItems);
 			// Captured before the dialog so a change away from weather can be detected afterwards.
 			bool weatheritem = currentItem.HyperLink == weatherItem.HyperLink;
 
-			if(edN.ShowDialog(this) == DialogResult.OK) {
+			if(itemEditor.ShowDialog(this) == DialogResult.OK) {
 				// Making an item with a submenu into the weather item drops the submenu.
 				// Confirmation is asked only when the submenu has a visible entry.
 				if((currentNode.Nodes.Count > 0) && (currentItem.HyperLink == weatherItem.HyperLink)) {
@@ -1632,9 +1631,9 @@ namespace aMPedConfig.MenuEditor
 				tmpNode = tmpNode.PrevNode;
 				if(tmpNode == null) {
 					if(node.Parent == null) {
-						tmpNode = treeView1.Nodes[6];
+						tmpNode = treeView1.Nodes[itemsPerMenu - 1];
 					} else {
-						tmpNode = node.Parent.Nodes[6];
+						tmpNode = node.Parent.Nodes[itemsPerMenu - 1];
 					}
 				}
 				otherData = tmpNode.Tag as BHomeMenuItem;

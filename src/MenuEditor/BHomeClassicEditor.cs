@@ -109,8 +109,8 @@ namespace aMPedConfig.MenuEditor
       // Basic Home buttons are "2.0" items; sub-menu entries are "plugin" items.
       string itemType = window == "Basic Home" ? "2.0" : "plugin";
       // The dialog changes the item itself, and only on OK.
-      BHomeItemEditorForm edN = new BHomeItemEditorForm(items[index], "all", itemType, ref supportedItems);
-      if (edN.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+      BHomeItemEditorForm itemEditor = new BHomeItemEditorForm(items[index], "all", itemType, ref supportedItems);
+      if (itemEditor.ShowDialog() == System.Windows.Forms.DialogResult.OK)
         RefreshList(index);
     }
 
