@@ -925,10 +925,10 @@ namespace aMPedConfig.MenuEditor
         nLayout = name;
 
         string fPath = Path.Combine(layoutPath, currentLayout);
-        string base24FolderName = fPath;
-        string fBasePath = BasicHomeLayout.BaseLayout(BHomeClassicEditorForm.ver);
-        if (!string.IsNullOrEmpty(fBasePath))
-            base24FolderName = Path.Combine(layoutPath, fBasePath);
+        string templatePath = fPath;
+        string bLayout = BasicHomeLayout.BaseLayout(BHomeClassicEditorForm.ver);
+        if (!string.IsNullOrEmpty(bLayout))
+            templatePath = Path.Combine(layoutPath, bLayout);
 
         string nPath = Path.Combine(layoutPath, nLayout);
 
@@ -943,7 +943,7 @@ namespace aMPedConfig.MenuEditor
                 File.Delete(files);
 
             // copy files from base layout folder
-            Utils.Utils.CopyFiles(base24FolderName, nPath, null);
+            Utils.Utils.CopyFiles(templatePath, nPath, null);
         }
         catch(Exception ex)
         {

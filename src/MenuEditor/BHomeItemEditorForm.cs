@@ -128,7 +128,7 @@ namespace aMPedConfig.MenuEditor
             advancedButton.Enabled = false;
         }
 
-        private void BHome2ItemEditor_Shown(object sender, System.EventArgs e)
+        private void BHomeItemEditorForm_Shown(object sender, System.EventArgs e)
         {
             // Dirty hack, hiding (some) scroll bars
             this.Height = panel1.Height + panel2.Height + okButton.Height;
@@ -687,7 +687,7 @@ namespace aMPedConfig.MenuEditor
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Edit Item...";
-            this.Shown += new System.EventHandler(this.BHome2ItemEditor_Shown);
+            this.Shown += new System.EventHandler(this.BHomeItemEditorForm_Shown);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.BHomeItemEditorForm_FormClosing);
             this.panel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
