@@ -489,11 +489,11 @@ namespace aMPedConfig
 
       // Backdrop layout 0, 1 and 2 map to Single, Multiple and None. Any other value leaves the
       // existing entry as it is.
-      if (Convert.ToInt32(backdropsPanel.CurrentBDropLayout) == 0)
+      if (backdropsPanel.CurrentBDropLayout == 0)
         xmlreader.SetValue("stringsettings","#amped.BackDropLayout", "Single");
-      if (Convert.ToInt32(backdropsPanel.CurrentBDropLayout) == 1)
+      if (backdropsPanel.CurrentBDropLayout == 1)
         xmlreader.SetValue("stringsettings","#amped.BackDropLayout", "Multiple"); 
-      if (Convert.ToInt32(backdropsPanel.CurrentBDropLayout) == 2)
+      if (backdropsPanel.CurrentBDropLayout == 2)
         xmlreader.SetValue("stringsettings","#amped.BackDropLayout", "None"); 
       }
   }
@@ -501,7 +501,7 @@ namespace aMPedConfig
     //reloads current settings from given profilename
     internal void LoadProfile(string profile)
     {
-      //preserve theme selding
+      //preserve theme setting
       string preTheme = currentSettings.theme;
       LoadSettings(false, profile);
       FillComboBoxes();

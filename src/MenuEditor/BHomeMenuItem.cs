@@ -295,10 +295,9 @@ namespace aMPedConfig.MenuEditor
         /// <returns></returns>
         private string GetFullImagePath(string imgFile)
         {
-            string mediaFolder;
             // Bare image names are resolved against the Media folder of the current skin, which is
             // taken from Program.skinName at the time of the call.
-            mediaFolder = mediaFolder = Config.GetSubFolder(Config.Dir.Skin, Program.skinName + @"\Media");
+            string mediaFolder = Config.GetSubFolder(Config.Dir.Skin, Program.skinName + @"\Media");
             //check first if full path is set in Image property, only used by SupportedPlugins.xml
             if (!string.IsNullOrEmpty(imgFile))
             {

@@ -648,7 +648,6 @@ namespace aMPedConfig.Panels
                 {
                     // Not for Reserved Layouts
                     string theme = ((MainForm)Parent.Parent.Parent).themePanel.CurrentTheme;
-                    string appDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Program.mainName + "\\BasicHome");
                     if (item.Version == 2.0)
                     {
                         RecreateClassicLayout(item, theme);
@@ -687,7 +686,7 @@ namespace aMPedConfig.Panels
         {
             string bHLFolder = Path.Combine(bHomeLayoutPath, CurrentBHomeLayout);
             string appDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Program.mainName + "\\BasicHome");
-            string themePath = Path.Combine(appDataPath, CurrentBHomeLayout);
+            string itemPath = Path.Combine(appDataPath, CurrentBHomeLayout);
 
             DialogResult dr = MessageBox.Show("Are you sure you wish to delete " + CurrentBHomeLayout + "?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (dr == DialogResult.Yes)
@@ -705,9 +704,9 @@ namespace aMPedConfig.Panels
                     Directory.Delete(bHLFolder, true);
 
                     // Also delete original layout from ProgramData
-                    if (Directory.Exists(themePath))
+                    if (Directory.Exists(itemPath))
                     {
-                        Directory.Delete(themePath, true);
+                        Directory.Delete(itemPath, true);
                     }
 
                     basichomeComboBox.Items.Clear();
