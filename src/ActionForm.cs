@@ -143,7 +143,7 @@ namespace aMPedConfig
             }
             if (sett.BasicHomeLayout != null)
             {
-                // Construct complate Basic Home Path
+                // Construct complete Basic Home Path
                 selThemeBasicHomeLPath = Path.Combine(bHomeLPath, sett.BasicHomeLayout);
             }
             // Unlike the other layouts, an empty lists name is skipped as well.

@@ -342,7 +342,7 @@ namespace aMPedConfig.MenuEditor
 			}
 		}
 		
-		//If changes succeded returns true, else returns false.
+		//If changes succeeded returns true, else returns false.
 		private bool SaveLayout(string layout)
 		{
 			// Normalise the top level before writing, then every submenu.

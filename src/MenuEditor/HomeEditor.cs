@@ -207,7 +207,7 @@ namespace aMPedConfig.MenuEditor
 
         #endregion
 
-        #region UpdateSytem
+        #region UpdateSystem
 
         private void UpdateMainBackdropNode(XmlNode controlsNode)
         {
